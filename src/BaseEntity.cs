@@ -229,6 +229,36 @@ namespace JALDERO.DBModule
                 obj.SetPropertyValue(p, v);
             }
         }
+
+        /// <summary>
+        /// 按属性类型转换值后设置属性
+        /// </summary>
+        /// <param name="name">属性名</param>
+        /// <param name="value">值</param>
+        public void SetPropertyValue(string name, object value)
+        {
+            PropertyInfo info = this.GetType().GetProperty(name);
+
+            Type type = Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType;
+
+            if (value == null || value is DBNull)
+            {
+                value = null;
+            }
+            else if (type == typeof(string))
+            {
+                value = value.ToString();
+            }
+            else if (type == typeof(Guid))
+            {
+                value = value is Guid ? value : Guid.Parse(value.ToString());
+            }
+            else
+            {
+                value = Convert.ChangeType(value, type);
+            }
+            info.SetValue(this, value, null);
+        }
         #endregion
 
         #region 数组转实体
@@ -248,7 +278,7 @@ namespace JALDERO.DBModule
             {
                 try
                 {
-                    type = Activator.CreateInstance(libItem.name+ "." + EntityName,libItem.name).GetType();
+                    type = CreateInstance(libItem.name+ "." + EntityName,libItem.name).GetType();
                     t = Assembly.GetAssembly(type).CreateInstance(type.ToString()) as BaseEntity;
                 }
                 catch 
@@ -563,7 +593,7 @@ namespace JALDERO.DBModule
 
                 string d = dt.Rows[0].ItemArray[dt.Columns["db_type"].Ordinal].ToString();
 
-                DataContext.DbConnention = c;
+                DataContext.DbConnention = c.Length>30? c:System.Configuration.ConfigurationManager.AppSettings[c];
 
                 DataContext.DbType = d;
 
@@ -662,7 +692,7 @@ namespace JALDERO.DBModule
                 return -1;
 
             //如果自身和参数的值相等
-            if (this.Equals(obj))
+            if (this.Equals(obj as BaseEntity))
                 return 0;
             else
                 return 1;

@@ -15,7 +15,7 @@ namespace JALDERO.DBModule
     {
         public DataRow DRow { get; set; }
 
-        public int _Current = 0;
+        public int _Current = -1;
 
         public DataTableBaseEntity()
         {
