@@ -1,6 +1,5 @@
 namespace FL.Bussiness
 {
-    using System.Data;
     using System.Linq;
     using JALDERO.DBModule;
 
