@@ -272,6 +272,7 @@ namespace JALDERO.DBModule
             IList<t_sys_lib> libItems = GetList<t_sys_lib>("t_sys_lib", "type='e'");
             BaseEntity t = null;
             Type type=null;
+            Exception error = null;
          
 
             foreach (t_sys_lib libItem in libItems)
@@ -281,10 +282,14 @@ namespace JALDERO.DBModule
                     type = CreateInstance(libItem.name+ "." + EntityName,libItem.name).GetType();
                     t = Assembly.GetAssembly(type).CreateInstance(type.ToString()) as BaseEntity;
                 }
-                catch 
+                catch (Exception e)
                 {
-
+                    error = e;
                 }
+            }
+            if (type == null)
+            {
+                throw new TypeLoadException("找不到实体类型 " + EntityName, error);
             }
 
 
@@ -603,6 +608,7 @@ namespace JALDERO.DBModule
                     TableKeyField = key_field;
                 }
                 string key_data_type = dt.Rows[0].ItemArray[dt.Columns["key_data_type"].Ordinal].ToString();
+                TableKeyDataType = key_data_type;
             }
         }
 

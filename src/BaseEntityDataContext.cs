@@ -67,6 +67,7 @@ namespace JALDERO.DBModule
                 {
                     Entity.TableKeyField = key_field;
                 }
+                Entity.TableKeyDataType = dt.Rows[0].ItemArray[dt.Columns["key_data_type"].Ordinal].ToString();
             }
             else
             {

@@ -76,7 +76,7 @@ namespace JALDERO.DBModule
                 
                 DataTable dataTable = new DbSql(DataContext.DbConnention, DataContext.DbType)
 
-               .ExecuteQuery("Select top 0 * from " + tableName);
+               .ExecuteQuery("Select top 0 " + fields + " from " + tableName);
 
                 CreateDT(dataTable);
                 IsSysAutoSave = true;
@@ -178,9 +178,9 @@ namespace JALDERO.DBModule
                 }
                 if (ftype.ToLower().Contains("int"))
                 {
-                    int dc = 0;
+                    long dc = 0;
 
-                    int.TryParse( DRow[field].ToString(), out dc);
+                    long.TryParse( DRow[field].ToString(), out dc);
 
                     DRow[field] =  dc;
                 }
@@ -255,7 +255,7 @@ namespace JALDERO.DBModule
                            
                         try
                         {
-                            value = Int32.Parse(kv.Value.ToString());
+                            value = Int16.Parse(kv.Value.ToString());
                         }
                         catch
                         {

@@ -66,6 +66,7 @@ namespace JALDERO.DBModule.Tests
             SysRole role = Assert.IsType<SysRole>(list[0]);
             Assert.Equal(id, role.id);
             Assert.Equal("second", ((SysRole)list[1]).name);
+            Assert.Throws<TypeLoadException>(() => new SysRole().DatatableToObject(dt, "Sys.NoSuchEntity"));
         }
 
         [Fact]

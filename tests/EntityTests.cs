@@ -135,6 +135,9 @@ namespace JALDERO.DBModule.Tests
             form["code"] = 42;
             form.TableKeyField = "code";
             Assert.Equal(42, form.TableIntKey);
+            form.AddColums("big", "long");
+            form["big"] = 3000000000L;
+            Assert.Equal(3000000000L, form.GetFieldValueList()["big"]);
         }
 
         [Fact]
