@@ -24,7 +24,7 @@ namespace JALDERO.DBModule
             {
                 if (dbContext == null)
                 {
-                    dbContext = new BaseEntityDataContext(this); ;
+                    dbContext = new BaseEntityDataContext(this);
                 }
                 return dbContext;
             }

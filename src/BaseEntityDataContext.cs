@@ -12,7 +12,7 @@ namespace JALDERO.DBModule
         
         public BaseEntityDataContext()
         {
-            dbConnention = ConfigurationManager.AppSettings["defualtConnString"]; ;
+            dbConnention = ConfigurationManager.AppSettings["defualtConnString"];
 
             dbType = ConfigurationManager.AppSettings["defualtDbType"];
 
@@ -72,7 +72,7 @@ namespace JALDERO.DBModule
             else
             {
                 this.DbConnention = ConfigurationManager.AppSettings["defualtConnString"];
-                this.DbType = ConfigurationManager.AppSettings["defualtDbType"]; ;
+                this.DbType = ConfigurationManager.AppSettings["defualtDbType"];
 
                 if (string.IsNullOrEmpty(dbType))
                 {
@@ -85,7 +85,7 @@ namespace JALDERO.DBModule
         {
             if (Entity == null)
             {
-                this.DbConnention = ConfigurationManager.AppSettings["defualtConnString"]; ;
+                this.DbConnention = ConfigurationManager.AppSettings["defualtConnString"];
 
                 this.DbType = ConfigurationManager.AppSettings["defualtDbType"];
 
