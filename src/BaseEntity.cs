@@ -218,15 +218,15 @@ namespace JALDERO.DBModule
 
         #region 设置实体对象属性
 
-        public void SetFieldValue(BaseEntity obj, string p, object v)
+        public void SetFieldValue(BaseEntity obj, string name, object value)
         {
             if (obj as DataTableBaseEntity != null)
             {
-                (obj as DataTableBaseEntity).SetValue(p, v);
+                (obj as DataTableBaseEntity).SetValue(name, value);
             }
             else
             {
-                obj.SetPropertyValue(p, v);
+                obj.SetPropertyValue(name, value);
             }
         }
 
@@ -594,13 +594,13 @@ namespace JALDERO.DBModule
 
             if (dt != null && dt.Rows.Count > 0)
             {
-                string c = dt.Rows[0].ItemArray[dt.Columns["conn_key"].Ordinal].ToString();
+                string conn_key = dt.Rows[0].ItemArray[dt.Columns["conn_key"].Ordinal].ToString();
 
-                string d = dt.Rows[0].ItemArray[dt.Columns["db_type"].Ordinal].ToString();
+                string db_type = dt.Rows[0].ItemArray[dt.Columns["db_type"].Ordinal].ToString();
 
-                DataContext.DbConnention = c.Length>30? c:System.Configuration.ConfigurationManager.AppSettings[c];
+                DataContext.DbConnention = conn_key.Length>30? conn_key:System.Configuration.ConfigurationManager.AppSettings[conn_key];
 
-                DataContext.DbType = d;
+                DataContext.DbType = db_type;
 
                 string key_field =  dt.Rows[0].ItemArray[dt.Columns["key_field"].Ordinal].ToString();
                 if (key_field != "")

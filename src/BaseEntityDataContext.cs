@@ -54,13 +54,13 @@ namespace JALDERO.DBModule
 
             if (dt != null && dt.Rows.Count > 0)
             {
-                string c = dt.Rows[0].ItemArray[dt.Columns["conn_key"].Ordinal].ToString();
+                string conn_key = dt.Rows[0].ItemArray[dt.Columns["conn_key"].Ordinal].ToString();
                
-                string d = dt.Rows[0].ItemArray[dt.Columns["db_type"].Ordinal].ToString();
+                string db_type = dt.Rows[0].ItemArray[dt.Columns["db_type"].Ordinal].ToString();
                 
-                this.DbConnention = c.Length>30? c:ConfigurationManager.AppSettings[c];
+                this.DbConnention = conn_key.Length>30? conn_key:ConfigurationManager.AppSettings[conn_key];
                 
-                this.DbType = d;
+                this.DbType = db_type;
                 this.dbSql = new DbSql(this.DbConnention,this.DbType);
                 string key_field = dt.Rows[0].ItemArray[dt.Columns["key_field"].Ordinal].ToString();
                 if (key_field != "")

@@ -111,10 +111,10 @@ namespace JALDERO.DBModule
         public bool Delete(string id)
         {
 
-            int dt = new DbSql(DataContext.DbConnention, DataContext.DbType)
+            int count = new DbSql(DataContext.DbConnention, DataContext.DbType)
 
                 .RunSqlCommand("Delete from " + TableName + " where  " + TableKeyField + "='" + EscapeSql(id) + "'");
-            return dt>0;
+            return count>0;
         }
 
         /// <summary>
