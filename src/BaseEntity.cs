@@ -270,7 +270,6 @@ namespace JALDERO.DBModule
             }
             //获取所有内核包
             IList<t_sys_lib> libItems = GetList<t_sys_lib>("t_sys_lib", "type='e'");
-            BaseEntity t = null;
             Type type=null;
             Exception error = null;
          
@@ -280,7 +279,6 @@ namespace JALDERO.DBModule
                 try
                 {
                     type = CreateInstance(libItem.name+ "." + EntityName,libItem.name).GetType();
-                    t = Assembly.GetAssembly(type).CreateInstance(type.ToString()) as BaseEntity;
                 }
                 catch (Exception e)
                 {
@@ -338,9 +336,7 @@ namespace JALDERO.DBModule
         /// </summary>
         public virtual string CheckData()
         {
-            string Result = "";
-           
-            return Result;
+            return "";
         }
         #endregion
 
@@ -364,8 +360,6 @@ namespace JALDERO.DBModule
             if (this.GetType() != obj.GetType())
                 return false;
 
-            BaseEntity thatT = (obj);
-
             Type type = this.GetType();
 
             object[] classAttrs = type.GetCustomAttributes(typeof(TableAttribute), true);
@@ -382,7 +376,7 @@ namespace JALDERO.DBModule
 
                 object value = pp.GetValue(this, null);
 
-                object thatValue = pp.GetValue(thatT, null);
+                object thatValue = pp.GetValue(obj, null);
 
                 if ((value == null && thatValue != null) || (value != null && thatValue == null))
                     return false;
@@ -516,9 +510,7 @@ namespace JALDERO.DBModule
 
                 if (dataTable.DRow[dataTable.TableKeyField] == null)
                 {
-                    Guid key = Guid.Empty;
-
-                    return key.ToString();
+                    return Guid.Empty.ToString();
                 }
                 else
                     return dataTable.DRow[dataTable.TableKeyField].ToString();
@@ -547,9 +539,7 @@ namespace JALDERO.DBModule
         {
             Assembly assembly = Assembly.Load(AssemblyName);
 
-            object result = CreateInstance(TypeName, assembly);
-
-            return result;
+            return CreateInstance(TypeName, assembly);
 
         }
 
@@ -557,9 +547,7 @@ namespace JALDERO.DBModule
         {
             Assembly assembly = Assembly.Load(AssemblyName);
 
-            object result = CreateInstance(TypeName, assembly,o);
-
-            return result;
+            return CreateInstance(TypeName, assembly,o);
 
         }
 
@@ -574,9 +562,7 @@ namespace JALDERO.DBModule
                     type = assembly.GetType(assembly.GetName().Name + "." + TypeName);
                 }
 
-                object result = Activator.CreateInstance(type);
-
-                return result;  
+                return Activator.CreateInstance(type);
             }
             catch (Exception e)
             {
@@ -635,9 +621,7 @@ namespace JALDERO.DBModule
                     type = assembly.GetType(assembly.GetName().Name + "." + TypeName);
                 }
 
-                object result = Activator.CreateInstance(type,o);
-
-                return result;
+                return Activator.CreateInstance(type,o);
             }
             catch (Exception e)
             {
