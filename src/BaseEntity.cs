@@ -444,7 +444,7 @@ namespace JALDERO.DBModule
         }
         #endregion
 
-        #region 获得当前类的主键字段 GetKeyField()
+        #region 获得当前类的主键字段 GetTableKeyField()
         /// <summary>
         /// 获得当前类的主键字段
         /// </summary>
@@ -484,7 +484,7 @@ namespace JALDERO.DBModule
         }
         #endregion
 
-        #region 获得当前类的主键值 GetKeyValue()
+        #region 获得当前类的主键值 GetTableIdValue()
         /// <summary>
         /// 获得当前类的主键值
         /// </summary>

@@ -4,8 +4,7 @@ using JALDERO.Lite;
 namespace JALDERO.DBModule.Sys
 {
     /// <summary>
-    /// The file is named t_sys_dept, but the class is SysRole and maps t_sys_role. Look for it by
-    /// class name, not file name.
+    /// Maps t_sys_role.
     /// </summary>
     [Serializable]
     [Table("t_sys_role", "id")]
